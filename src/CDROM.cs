@@ -8,7 +8,7 @@ namespace CDROMTools
     {
         [DllImport("winmm.dll", EntryPoint = "mciSendStringA")]
 
-        public static extern void mciSendStringA(string lpstrCommand, string lpstrReturnString, long uReturnLength, long hwndCallback);
+        public static extern void mciSendStringA(string lpstrCommand, string lpstrReturnString, int uReturnLength, IntPtr hwndCallback);
 
         /// <summary>
         /// 获取电脑上所有CDROM的Driver列表（不判断是否已经插入光盘）

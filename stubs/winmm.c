@@ -12,7 +12,7 @@
 #include <sys/mman.h>
 #include <unistd.h>
 
-void mciSendStringA(const char *command, char *returnString, long returnLength, long hwndCallback)
+void mciSendStringA(const char *command, char *returnString, unsigned int returnLength, void *hwndCallback)
 {
     fprintf(stderr, "%s\n", command);
 }
